@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AirplanePrefs : MonoBehaviour
+{
+	public bool isLocked;
+}

@@ -1,0 +1,7 @@
+public class MenuDifficultyManager : MenuPanelManager
+{
+	public void OnInitialControlsCloseClicked()
+	{
+		OnCloseClicked(ref MenuGlobals.isPanelInitialControlsActive);
+	}
+}

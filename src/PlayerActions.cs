@@ -1,0 +1,5 @@
+public class PlayerActions
+{
+	public int lastPlayCountWhenMoreAppsClicked;
+	public bool tryToConnectGPGSAtStart;
+}

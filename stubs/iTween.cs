@@ -21,18 +21,25 @@ public class iTween : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new tween with the same onupdate on the same target replaces the running one.
+	/// A new tween with the same onupdate on the same target takes the place of the running one.
 	/// </summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
+		iTween tween = null;
 		foreach (iTween running in target.GetComponents<iTween>())
 		{
 			if (Equals(running.args["onupdate"], args["onupdate"]))
 			{
-				running.enabled = false;
+				tween = running;
 			}
 		}
-		target.AddComponent<iTween>().args = args;
+		if (tween == null)
+		{
+			tween = target.AddComponent<iTween>();
+		}
+		tween.args = args;
+		tween.elapsed = 0f;
+		tween.enabled = true;
 	}
 
 	private float Arg(string key)

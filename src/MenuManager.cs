@@ -599,7 +599,7 @@ public class MenuManager : MonoBehaviour
 		// Sign-in state is polled once per second, and the buttons change only when the state
 		// differs from the last poll. oldGPSingIn starts false to match the buttons set up in
 		// AwakeButtons.
-		gpSignInCheckTimer += Time.deltaTime;
+		gpSignInCheckTimer += dt;
 		if (gpSignInCheckTimer > 1f)
 		{
 			bool gpSignIn = TPGameServicesManager.IsGameServiceAvailable();

@@ -31,6 +31,7 @@ public class MenuTests : IDisposable
 	{
 		Engine.Unload();
 		Engine.hasQuit = false;
+		Time.timeScale = 1f;
 	}
 
 	private void Load()
@@ -297,6 +298,11 @@ public class MenuTests : IDisposable
 		Engine.Run(1.1f);
 		Assert.False(Find("btnMainLeaderboard").GetComponent<UIButton>().isEnabled);
 		Assert.NotNull(Find("btnMainGPSignIn"));
+		// The poll runs on real time, so a stopped game clock does not freeze the buttons.
+		Time.timeScale = 0f;
+		menu.OnMainGPSignInClicked();
+		Engine.Run(1.1f);
+		Assert.True(Find("btnMainLeaderboard").GetComponent<UIButton>().isEnabled);
 	}
 
 	[Fact]

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Writes through PlayerPrefs; SaveAllGameData puts them on disk. Each class that holds a saved
-/// value reads it back under the same key.
+/// Writes through PlayerPrefs; SaveAllGameData puts them on disk. What the menu reads (player
+/// stats, settings, language, plane locks) is read back by the class that holds it, under the
+/// same key; player actions and the selected plane are saved for the rest of the game.
 /// </summary>
 public static class SaveManager
 {

@@ -30,7 +30,7 @@ public class MenuManager : MonoBehaviour
 	private UIButton btnMainAchievements;
 	private GameObject btnMainGPSignIn;
 	private GameObject btnMainGPSignOut;
-	private bool oldGPSingIn = false;
+	private bool oldGPSignIn = false;
 	private float gpSignInCheckTimer = 0f;
 
 	private MenuState oldMenuState;
@@ -597,13 +597,13 @@ public class MenuManager : MonoBehaviour
 		}
 
 		// Sign-in state is polled once per second, and the buttons change only when the state
-		// differs from the last poll. oldGPSingIn starts false to match the buttons set up in
+		// differs from the last poll. oldGPSignIn starts false to match the buttons set up in
 		// AwakeButtons.
 		gpSignInCheckTimer += dt;
 		if (gpSignInCheckTimer > 1f)
 		{
 			bool gpSignIn = TPGameServicesManager.IsGameServiceAvailable();
-			if (gpSignIn != oldGPSingIn)
+			if (gpSignIn != oldGPSignIn)
 			{
 				if (gpSignIn)
 				{
@@ -619,7 +619,7 @@ public class MenuManager : MonoBehaviour
 					btnMainLeaderboard.isEnabled = false;
 					btnMainAchievements.isEnabled = false;
 				}
-				oldGPSingIn = gpSignIn;
+				oldGPSignIn = gpSignIn;
 			}
 			gpSignInCheckTimer = 0f;
 		}
@@ -734,7 +734,7 @@ public class MenuManager : MonoBehaviour
 		btnMainGPSignIn = GameObject.Find("btnMainGPSignIn");
 		btnMainGPSignOut = GameObject.Find("btnMainGPSignOut");
 		btnMainGPSignOut.SetActive(false);
-		oldGPSingIn = false;
+		oldGPSignIn = false;
 		//--------------------------------------
 
 		sldSettingsMusic = GameObject.Find("sldSettingsMusic");

@@ -113,7 +113,7 @@ public class MenuManager : MonoBehaviour
 		lastRealTime = Time.realtimeSinceStartup;
 
 		// Scene objects are looked up by name. Renaming them in the scene breaks these lookups.
-		audioManager = GameObject.Find("Audio Manager").GetComponent(typeof(AudioManager)) as AudioManager;
+		audioManager = GameObject.Find("Audio Manager").GetComponent<AudioManager>();
 		menuGarageManager = GetComponent<MenuGarageManager>();
 		menuControlsManager = GetComponent<MenuControlsManager>();
 		menuSocialManager = GetComponent<MenuSocialManager>();

@@ -1345,7 +1345,7 @@ public class MenuManager : MonoBehaviour
 						   "to", (2f),
 						   "delay", (0f),
 			               "time", 1.2f,
-			               "ignoretimescale", Time.timeScale>0.9f?false:true,
+			               "ignoretimescale", Time.timeScale <= 0.9f,
 						   "easetype", iTween.EaseType.easeOutBack,
 						   "onupdate", "UpdateAirplaneTrans"
 			               ));
@@ -1359,7 +1359,7 @@ public class MenuManager : MonoBehaviour
 						   "to", (7f),
 						   "delay", (0f),
 			               "time", 1f,
-			               "ignoretimescale", Time.timeScale>0.9f?false:true,
+			               "ignoretimescale", Time.timeScale <= 0.9f,
 						   "easetype", iTween.EaseType.easeInBack,
 						   "onupdate", "UpdateAirplaneTrans"
 			               ));
